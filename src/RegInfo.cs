@@ -97,7 +97,7 @@ namespace QslPrint
                         // Version 0 kept one flat set of values directly under RootPath. Each
                         // value is read here before the same names are deleted below, so the order
                         // of read, write and delete matters.
-                        float ch = (str = Registry.GetValue(RootPath, "CardHeight", "350").ToString()) == null || str.Length == 0 ? 350 : int.Parse(str);
+                        float ch = (str = Registry.GetValue(RootPath, "CardHeight", "350").ToString()) == null || str.Length == 0 ? 350 : float.Parse(str);
                         float cw = (str = Registry.GetValue(RootPath, "CardWidth", "550").ToString()) == null || str.Length == 0 ? 550 : float.Parse(str);
 
                         int lx = (str = Registry.GetValue(RootPath, "CallLeft", "130").ToString()) == null || str.Length == 0 ? 130 : int.Parse(str);

@@ -108,6 +108,7 @@ namespace QslPrint
 
     private void ConfigureLayout_Click(object sender, EventArgs e)
     {
+      String current = regInfo.Layout;
       Layout mySetLayout = new Layout(ref regInfo);
 
       if (mySetLayout.ShowDialog() == DialogResult.OK)
@@ -120,7 +121,7 @@ namespace QslPrint
 
       // The list is rebuilt only when the dialog left a different current layout, for example
       // after one was added or renamed.
-      if (regInfo.Layout != LayoutList.Text)
+      if (regInfo.Layout != current)
       {
         LayoutList.Items.Clear();
 

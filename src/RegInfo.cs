@@ -73,7 +73,7 @@ namespace QslPrint
         public void UpdateRegistry()
         {
             /* Fix old formats */
-                RegistryKey key = Registry.CurrentUser.OpenSubKey("SOFTWARE").OpenSubKey("ZALMETRO");
+                RegistryKey key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\ZALMETRO");
                 // If the vendor key or the program key is missing, there is nothing to upgrade,
                 // and a fresh Default layout is created instead.
                 if (key == null)
@@ -84,7 +84,8 @@ namespace QslPrint
 
                 // The key is opened writable so that its values can later be checked and changed
                 // through it.
-                key = key.OpenSubKey("QslPrint", true);
+                key.Close();
+                key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\ZALMETRO\QslPrint", true);
                 if (key == null)
                 {
                     InitRegistry();
@@ -97,8 +98,8 @@ namespace QslPrint
                         // Version 0 kept one flat set of values directly under RootPath. Each
                         // value is read here before the same names are deleted below, so the order
                         // of read, write and delete matters.
-                        float ch = (str = Registry.GetValue(RootPath, "CardHeight", "350").ToString()) == null || str.Length == 0 ? 350 : float.Parse(str);
-                        float cw = (str = Registry.GetValue(RootPath, "CardWidth", "550").ToString()) == null || str.Length == 0 ? 550 : float.Parse(str);
+                        float ch = (str = Registry.GetValue(RootPath, "CardHeight", "").ToString()) == null || str.Length == 0 ? 3.5f : float.Parse(str);
+                        float cw = (str = Registry.GetValue(RootPath, "CardWidth", "").ToString()) == null || str.Length == 0 ? 5.5f : float.Parse(str);
 
                         int lx = (str = Registry.GetValue(RootPath, "CallLeft", "130").ToString()) == null || str.Length == 0 ? 130 : int.Parse(str);
                         int ly = (str = Registry.GetValue(RootPath, "CallTop", "34").ToString()) == null || str.Length == 0 ? 34 : int.Parse(str);
@@ -220,6 +221,7 @@ namespace QslPrint
 
                         CPKey.Close();
                     }
+                key.Close();
 
                 // The version is stamped on every run, including after a migration. Writing it
                 // marks the settings as current, so the version 0 branch runs only once.
@@ -256,7 +258,7 @@ namespace QslPrint
 
                 // Sizes and positions may be stored as numbers or as strings, so each one goes
                 // through ToString and then int.Parse. A card size saved as a float by the
-                // migration must be a whole number, such as 35000, to parse.
+                // migration must be a whole number, such as 350, to parse.
                 CardHeight = (str = Registry.GetValue(regPath, "CardHeight", 350).ToString()) == null || str.Length == 0 ? 350 : int.Parse(str);
                 CardWidth = (str = Registry.GetValue(regPath, "CardWidth", 550).ToString()) == null || str.Length == 0 ? 550 : int.Parse(str);
 
@@ -330,10 +332,10 @@ namespace QslPrint
             try
             {
                 RegistryKey CPKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"SOFTWARE\ZALMETRO\QslPrint");
+                string[] names = CPKey.GetSubKeyNames();
 
-
-
-                return CPKey.GetSubKeyNames();
+                CPKey.Close();
+                return names;
             }
             catch
             {
@@ -397,6 +399,7 @@ namespace QslPrint
             RegistryKey CPKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"SOFTWARE\ZALMETRO\QslPrint", true);
             // DeleteSubKey removes only a subkey that has no child keys of its own.
             CPKey.DeleteSubKey(layout);
+            CPKey.Close();
 
             ReadRegistry();
         }

@@ -70,6 +70,7 @@ namespace QslPrint
     
       // load the background
 
+      if (BK != null) BK.Dispose();
       BK = new Bitmap(regInfo.Background);
 
       // determine the scaling factor so that it fits on the screen
@@ -91,6 +92,7 @@ namespace QslPrint
 
       // create the scaled bitmap
 
+      if (BKScaled != null) BKScaled.Dispose();
       BKScaled = new Bitmap((Image)BK, new Size(
         (Int32)(BK.Width * factor), (Int32)(BK.Height * factor)));
 
@@ -99,7 +101,8 @@ namespace QslPrint
     private void LayoutList_TextChanged(object sender, EventArgs e)
     {
       // The choice is written first, then read back, so the background and field settings match
-      // the new layout before the redraw.
+      // the new layout before the redraw. Text typed in that names no listed layout is not taken.
+      if (LayoutList.FindStringExact(LayoutList.Text) < 0) return;
       regInfo.WriteLayout(LayoutList.Text);
       regInfo.ReadRegistry();
       UpdateScreen();
@@ -228,7 +231,9 @@ namespace QslPrint
           String oneRec = rec.Substring(0, i);
           rec = rec.Substring(i + 5);
 
-          ProcessAdifRecord(oneRec);
+          // a length that is no number, or runs past the record, makes it unreadable
+          try { ProcessAdifRecord(oneRec); }
+          catch (SystemException) { MessageBox.Show("Unreadable Record"); }
         }
 
       } while (i > 0);
@@ -257,8 +262,8 @@ namespace QslPrint
       }
 
       // i + 6 is just past "<CALL:". For "<CALL:5>W1ABC" the digits between there and '>' give 5,
-      // and the next 5 characters, W1ABC, are taken. The length must be digits only, or
-      // Int32.Parse throws.
+      // and the next 5 characters, W1ABC, are taken. A data type after the length, as in
+      // "<CALL:5:S>", is dropped.
       j = rec.IndexOf(">", i + 6);
       if (j < 0)
       {
@@ -267,7 +272,7 @@ namespace QslPrint
       }
       
       ListViewItem newEntry = new ListViewItem(
-        rec.Substring(j + 1, Int32.Parse(rec.Substring(i + 6, j - i - 6))));
+        rec.Substring(j + 1, Int32.Parse(rec.Substring(i + 6, j - i - 6).Split(':')[0])));
 
       // Now get date
 
@@ -290,7 +295,7 @@ namespace QslPrint
       }
 
       newEntry.SubItems.Add(
-        rec.Substring(j + 1, Int32.Parse(rec.Substring(i + 10, j - i - 10))));
+        rec.Substring(j + 1, Int32.Parse(rec.Substring(i + 10, j - i - 10).Split(':')[0])));
 
       // Now get time
 
@@ -311,7 +316,7 @@ namespace QslPrint
       }
 
       newEntry.SubItems.Add(
-      rec.Substring(j + 1, Int32.Parse(rec.Substring(i + 9, j - i - 9))));
+      rec.Substring(j + 1, Int32.Parse(rec.Substring(i + 9, j - i - 9).Split(':')[0])));
 
       // Now get frequency
 
@@ -332,7 +337,7 @@ namespace QslPrint
       }
 
       newEntry.SubItems.Add(
-      rec.Substring(j + 1, Int32.Parse(rec.Substring(i + 6, j - i - 6))));
+      rec.Substring(j + 1, Int32.Parse(rec.Substring(i + 6, j - i - 6).Split(':')[0])));
 
       // Now get mode
 
@@ -353,7 +358,7 @@ namespace QslPrint
       }
 
       newEntry.SubItems.Add(
-      rec.Substring(j + 1, Int32.Parse(rec.Substring(i + 6, j - i - 6))));
+      rec.Substring(j + 1, Int32.Parse(rec.Substring(i + 6, j - i - 6).Split(':')[0])));
 
       // Now get note out of rst
 
@@ -370,7 +375,7 @@ namespace QslPrint
         }
 
         newEntry.SubItems.Add("RST: " +
-        rec.Substring(j + 1, Int32.Parse(rec.Substring(i + 10, j - i - 10))));
+        rec.Substring(j + 1, Int32.Parse(rec.Substring(i + 10, j - i - 10).Split(':')[0])));
       }
 
       // add to the list
@@ -469,7 +474,10 @@ namespace QslPrint
           Int32.Parse(regInfo.Colors[i], System.Globalization.NumberStyles.HexNumber)));
 
         ev.Graphics.DrawString(qsl[i], QslFont, QslBrush, (PointF)Start);
+        QslFont.Dispose();
+        QslBrush.Dispose();
       }
+      ret.Dispose();
     }
 
     private void QslPrint_Paint(object sender, PaintEventArgs e)
@@ -482,7 +490,7 @@ namespace QslPrint
 
       Point screenLocation = new Point(20,LayoutList.Bottom+10);
 
-      Graphics canvas = CreateGraphics();
+      Graphics canvas = e.Graphics;
 
       // display the rectangle and bitmap
 

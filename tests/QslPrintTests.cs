@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -106,6 +107,14 @@ namespace QslPrint.Tests
       Assert.Equal("sample.jpg", Value("Default", "Background"));
       Assert.Equal(new[] { "default" }, Listed());
       Assert.Equal("default", Find<ComboBox>("LayoutList").Text.ToLower());
+
+      // the preview is painted through the form's own paint graphics: its frame lies below the list
+      using (Bitmap shot = new Bitmap(window.Width, window.Height))
+      {
+        window.DrawToBitmap(shot, new Rectangle(0, 0, shot.Width, shot.Height));
+        Point frame = window.PointToScreen(new Point(20, Find<ComboBox>("LayoutList").Bottom + 40));
+        Assert.Equal(SystemColors.ActiveBorder.ToArgb(), shot.GetPixel(frame.X - window.Left, frame.Y - window.Top).ToArgb());
+      }
     }
 
     [Fact]
@@ -113,7 +122,6 @@ namespace QslPrint.Tests
     {
       string background = Path.GetFullPath("sample.jpg");
       Registry.SetValue(Root, "CardHeight", "3.5");
-      Registry.SetValue(Root, "CardWidth", "5.5");
       Registry.SetValue(Root, "CallLeft", "150");
       Registry.SetValue(Root, "FontName", "Serif");
       Registry.SetValue(Root, "FontSize", "12");
@@ -175,7 +183,7 @@ namespace QslPrint.Tests
     {
       string file = Path.GetTempFileName();
       File.WriteAllText(file, "QSL log <ADIF_VER:5>3.1.0 <EOH>\n" +
-        "<CALL:5>W1ABC<QSO_DATE:8>20261201<TIME_ON:4>1200<FREQ:6>14.074<MODE:3>FT8<RST_SENT:3>-10<EOR>\n" +
+        "<CALL:5>W1ABC<QSO_DATE:8:D>20261201<TIME_ON:4>1200<FREQ:6>14.074<MODE:3>FT8<RST_SENT:3>-10<EOR>\n" +
         "<CALL:4>K2XY<QSO_DATE:8>20261202<TIME_ON:6>130500<FREQ:5>7.074<MODE:2>CW<EOR>\n");
       Start();
       Find<TextBox>("Filename").Text = file;
@@ -204,11 +212,12 @@ namespace QslPrint.Tests
       Assert.Equal(new[] { "No records found." }, said);
       Assert.Empty(Find<ListView>("QsoList").Items);
 
-      // a record without a mode is skipped, the good one beside it is added
+      // a record without a mode, or with a length that is no number, is skipped; the good one is added
       File.WriteAllText(file, "<EOH> <CALL:4>K2XY<QSO_DATE:8>20261202<TIME_ON:4>1300<FREQ:5>7.074<EOR>" +
+        "<CALL:x>K2XY<QSO_DATE:8>20261202<TIME_ON:4>1300<FREQ:5>7.074<MODE:2>CW<EOR>" +
         "<CALL:5>W1ABC<QSO_DATE:8>20261201<TIME_ON:4>1200<FREQ:6>14.074<MODE:3>FT8<EOR>");
-      Click(Find<Button>("AutoEnter"), Message(said));
-      Assert.Equal(new[] { "No records found.", "Unreadable Record" }, said);
+      Click(Find<Button>("AutoEnter"), Message(said), Message(said));
+      Assert.Equal(new[] { "No records found.", "Unreadable Record", "Unreadable Record" }, said);
       Assert.Equal("W1ABC", Find<ListView>("QsoList").Items.Cast<ListViewItem>().Single().Text);
     }
 
@@ -222,6 +231,10 @@ namespace QslPrint.Tests
       second.AddLayout("Second");
       Start();
       ComboBox layouts = Find<ComboBox>("LayoutList");
+
+      // a name typed in that no layout has changes nothing
+      layouts.Text = "Sec";
+      Assert.Equal("default", ((string)Value(null, "Layout")).ToLower());
 
       layouts.SelectedItem = layouts.Items.Cast<string>().Single(s => s.ToLower() == "second");
       Application.DoEvents();

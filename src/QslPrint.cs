@@ -93,7 +93,7 @@ namespace QslPrint
       // create the scaled bitmap
 
       if (BKScaled != null) BKScaled.Dispose();
-      BKScaled = new Bitmap((Image)BK, new Size(
+      BKScaled = new Bitmap(BK, new Size(
         (Int32)(BK.Width * factor), (Int32)(BK.Height * factor)));
 
     }
@@ -473,7 +473,7 @@ namespace QslPrint
         Brush QslBrush = new SolidBrush(Color.FromArgb(
           Int32.Parse(regInfo.Colors[i], System.Globalization.NumberStyles.HexNumber)));
 
-        ev.Graphics.DrawString(qsl[i], QslFont, QslBrush, (PointF)Start);
+        ev.Graphics.DrawString(qsl[i], QslFont, QslBrush, Start);
         QslFont.Dispose();
         QslBrush.Dispose();
       }

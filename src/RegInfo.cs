@@ -162,8 +162,8 @@ namespace QslPrint
                         // The old card size is multiplied by 100 when it is moved into Main, so an
                         // old height of 3.5 becomes 350. It is written as a float, which the
                         // registry stores as its text form.
-                        Registry.SetValue(regPath, "CardHeight", ((float)100.0 * ch));
-                        Registry.SetValue(regPath, "CardWidth", ((float)100.0 * cw));
+                        Registry.SetValue(regPath, "CardHeight", 100f * ch);
+                        Registry.SetValue(regPath, "CardWidth", 100f * cw);
 
                         Registry.SetValue(regPath, "CallLeft", lx);
                         Registry.SetValue(regPath, "CallTop", ly);

@@ -442,12 +442,12 @@ namespace QslPrint
       // get background image
 
       Single Factor = 0.96f;     // do hard adjustment for button boarder
-      Image ret = Image.FromFile(regInfo.Background);
+      Image Background = Image.FromFile(regInfo.Background);
 
       // draw the background
 
       Point BackgroundStart = new Point(0,0);
-      ev.Graphics.DrawImage(ret, BackgroundStart);
+      ev.Graphics.DrawImage(Background, BackgroundStart);
 
       // add each field
 
@@ -477,7 +477,7 @@ namespace QslPrint
         QslFont.Dispose();
         QslBrush.Dispose();
       }
-      ret.Dispose();
+      Background.Dispose();
     }
 
     private void QslPrint_Paint(object sender, PaintEventArgs e)
